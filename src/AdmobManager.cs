@@ -295,7 +295,7 @@ public class AdmobManager : MonoBehaviour, IAdsManager
         _videoClosed = true;
     }
 
-    public void HandleRewardBasedVideoRewarded(object sender, Reward args)
+    public void HandleRewardBasedVideoRewarded(object sender, GoogleMobileAds.Api.Reward args)
     {
         _videoCompleted = true;
     }

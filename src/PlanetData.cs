@@ -1,0 +1,10 @@
+/*
+ * One planet.
+ */
+namespace Clicker
+{
+    public class PlanetData
+    {
+        public int id;
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The map panel; its content is laid out in the scene.
+ */
+namespace Clicker
+{
+    public class UIMap : UIBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The no mission panel; its content is laid out in the scene.
+ */
+namespace Clicker
+{
+    public class UIMissionEmpty : UIBase
+    {
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * The starter pack offer panel; its content is laid out in the scene.
+ */
+namespace Clicker
+{
+    public class UIStarterPackPopup : UIBase
+    {
+    }
+}

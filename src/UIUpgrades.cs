@@ -1,0 +1,9 @@
+/*
+ * The upgrades panel; its content is laid out in the scene.
+ */
+namespace Clicker
+{
+    public class UIUpgrades : UIBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+/*
+ * A planet's level of one upgrade.
+ */
+namespace Clicker
+{
+    public class UpgradeProgressData
+    {
+        public UpgradeType type;
+        public int upgradeIndex;
+    }
+}

@@ -14,7 +14,9 @@ namespace UnityEngine
 
     public class Object
     {
-        public string name;
+        string ownName;
+
+        public virtual string name { get { return ownName; } set { ownName = value; } }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -218,6 +220,7 @@ namespace UnityEngine
     {
         internal bool destroyed;
         public GameObject gameObject { get; internal set; }
+        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }

@@ -181,11 +181,11 @@ namespace Clicker.Tests
             new Reward { type = RewardType.MoneyHard, value = 4 }.Take("test", false);
             new Reward { type = RewardType.MoneySoft, value = 7 }.Take("test", false);
             new Reward { type = RewardType.MaxCreature }.Take("test", false);
+            Assert.Equal(2, Planet.cells[1].Count(c => c == 3));
             new Reward { type = RewardType.RandomCreatureFromCurrentEpoch }.Take("test", false);
             new Reward { type = RewardType.BoosterCreaturesDiscount, valueInt = 60 }.Take("test", false);
             Assert.Equal(14, Core.Player.hard);
             Assert.Equal(107, (int)Core.Player.soft);
-            Assert.Equal(2, Planet.cells[1].Count(c => c == 3));
             Assert.Equal(4, Planet.cells[1].Count(c => c != 0));
             Assert.Equal(25, (int)Planet.GetCreatureSoftPriceWithMultiplayer(1).priceValue);
         }

@@ -2,8 +2,8 @@
  * Moves a chest button across the screen from left to right and decides when it may appear again.
  * Awake and Start note when the epoch was chosen, hide the button and subscribe to game events.
  * Each player change feeds a readiness check, and when the chest is ready Go places it at a random
- * height on the left. Update slides it right until it passes maxx, and a click opens the chest
- * window. A click, a finished crossing or an epoch change during a crossing each store the next
+ * height on the left. Update slides it right until it passes maxx, and a click hides it and opens
+ * the chest window. A click, a finished crossing or an epoch change during a crossing each store the next
  * allowed time in PlayerPrefs.
  */
 using System;
@@ -31,6 +31,7 @@ namespace Clicker
 			GetComponent<Button>().onClick.AddListener(() =>
 			{
 				Core.UI.chestOpen.Show();
+				SetActive(false);
 				// A click always postpones the next chest by 60 minutes, whatever the skip count
 				// is.
 				ShowAfterNMinutes(60);

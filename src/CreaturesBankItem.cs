@@ -102,15 +102,19 @@ namespace Clicker
         }
         /// <summary>
         /// Adds the creature without spending money or recording a purchase, so the prices stay as
-        /// they were. It then re-checks the ad button so that it hides once the session limit is
-        /// reached.
+        /// they were. A full field opens the no-space panel and the ad is not counted; else it
+        /// re-checks the ad button so that it hides once the session limit is reached.
         /// </summary>
         private void onAdsShown()
         {
             adsBtn.interactable = true;
+            if (!GameManager.gameController.AddCreatureRandomPosition(creatureData.id))
+            {
+                Core.UI.noSpace.Show(Core.GameData.Epochs.GetByCreatureId(creatureData.id).id);
+                return;
+            }
             adsPurchases++;
             SetAdsButtonActive(true);
-            GameManager.gameController.AddCreatureRandomPosition(creatureData.id);
             Core.Audio.PlayUI(AudioManager.UISoundType.Upgrade);
         }
         /// <summary>

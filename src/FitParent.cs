@@ -25,8 +25,8 @@ public class FitParent : MonoBehaviour
         var scale = Mathf.Min(scaleX, scaleY);
         me.localScale = Vector3.one * scale;
         var myMultSize = baseSize * scale;
-        var extraSizeX = parent.rect.size.x - myMultSize.x;
-        var extraSizeY = parent.rect.size.y - myMultSize.y;
+        var extraSizeX = (parent.rect.size.x - myMultSize.x) / scale;
+        var extraSizeY = (parent.rect.size.y - myMultSize.y) / scale;
         if (extraSizeX > extraSizeY)
             me.sizeDelta = baseSize + new Vector2(extraSizeX, 0);
         else

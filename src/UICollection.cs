@@ -108,13 +108,15 @@ namespace Clicker {
         }
 
         /// <summary>
-        /// Counts rows by following only the first next epoch at each step. It adds each epoch's
-        /// creatures, one name row per change, one more when the change branches, and one final row
-        /// after the last epoch. Example: a 5-creature epoch branching into two 4-creature epochs
-        /// gives 5 + 1 + 1 + 4 + 1 = 12.
+        /// Counts rows by following only the first next epoch at each step, while width keeps how
+        /// many epochs stand on the level. It adds each epoch's creatures, one name row per change,
+        /// one more when the change leads to several epochs, and one final row after the last
+        /// epoch. Example: a 5-creature epoch branching into two 4-creature epochs gives
+        /// 5 + 1 + 1 + 4 + 1 = 12.
         /// </summary>
         int getCollectionDepth() {
             int result = 0;
+            int width = 1;
             EpochData epoch = Core.GameData.Epochs.epochs[0];
             while (true) {
                 result += epoch.creatures.Count;
@@ -123,7 +125,8 @@ namespace Clicker {
                     break;
                 }
                 result++; // строка с эпохами
-                if (epoch.nextEpochs.Count > 1) {
+                width *= epoch.nextEpochs.Count;
+                if (width > 1) {
                     result++;
                 }
                 epoch = Core.GameData.Epochs.GetById(epoch.nextEpochs[0]);

@@ -15,6 +15,7 @@ namespace Clicker {
         public override void Show() {
             base.Show();
             progressVal = 0f;
+            complete = false;
         }
 
         public void SetComplete() {

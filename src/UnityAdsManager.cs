@@ -76,7 +76,11 @@ namespace Clicker
 
         private void Awake()
         {
+#if UNITY_IPHONE
+            Advertisement.Initialize(IOSGameID);
+#else
             Advertisement.Initialize(AndroidGameID);
+#endif
 
             updateIndex();
         }

@@ -36,6 +36,7 @@ namespace Clicker.Tests
             Assert.True(Chest.gameObject.activeSelf);
             Click("chestBtn");
             Assert.True(Core.UI.chestOpen.Active);
+            Assert.False(Chest.gameObject.activeSelf);
             Assert.Equal(60, ChestPauseMinutes());
             Assert.Equal("5 - 5", Find<ChestItemUI>("MoneyHard").GetComponentsInChildren<Text>().Single().text);
             Assert.Equal("5 - 5 min", Find<ChestItemUI>("BoosterIncomeX4").GetComponentsInChildren<Text>().Single().text);
@@ -117,6 +118,17 @@ namespace Clicker.Tests
             Assert.Equal(Core.GameSettings.Icons.QuestionMark, Cell(7, 0).iconImage.overrideSprite);
             Assert.Null(Cell(7, 1).iconImage.overrideSprite);
             Assert.False(Cell(7, 2).btn.gameObject.activeSelf);
+            var epochs = Core.GameData.Epochs.epochs;
+            epochs.Add(new EpochData { id = 4, epochName = "epoch_sea", creatures = new List<int> { 6, 7 }, nextEpochs = new List<int>() });
+            epochs.Add(new EpochData { id = 5, epochName = "epoch_sky", creatures = new List<int> { 9, 10 }, nextEpochs = new List<int>() });
+            epochs[1].nextEpochs.Add(4);
+            epochs[2].nextEpochs.Add(5);
+            Core.UI.collection.Init();
+            Core.UI.collection.Hide();
+            Core.UI.collection.Show();
+            rows = (List<CollectionListItem>)Get(Core.UI.collection, "items");
+            Assert.Equal(14, rows.Count);
+            Assert.Equal(new[] { "Ocean", "Storm" }, new[] { Cell(12, 0).creatureNameField.text, Cell(12, 1).creatureNameField.text });
             Click("settingsBtn");
             Assert.True(Core.UI.settings.Active);
         }

@@ -125,7 +125,8 @@ namespace Clicker.Tests
         {
             var fit = (RectTransform)Find<FitParent>().transform;
             Assert.Equal(10.8f, fit.localScale.x, 3);
-            Assert.Equal(new Vector2(100, 940), fit.sizeDelta);
+            Assert.Equal(1080f, fit.sizeDelta.x * fit.localScale.x, 2);
+            Assert.Equal(1920f, fit.sizeDelta.y * fit.localScale.y, 2);
         }
     }
 }

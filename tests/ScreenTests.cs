@@ -72,6 +72,11 @@ namespace Clicker.Tests
             Click("CloseButton");
             Assert.False(Core.UI.upgrades.Active);
             Assert.Contains("Sound sounds/Click", Printed());
+            var inactive = new GameObject("UIRateUs", typeof(RectTransform), typeof(CanvasGroup), typeof(Animation));
+            inactive.SetActive(false);
+            var rateUs = inactive.AddComponent<UIRateUs>();
+            rateUs.Show();
+            Assert.True(rateUs.Active && inactive.activeSelf);
         }
 
         [Fact]

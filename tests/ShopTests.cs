@@ -110,6 +110,11 @@ namespace Clicker.Tests
         {
             Collect(2, 3);
             Core.UI.creatures.Show();
+            var field = (int[])Planet.cells[1].Clone();
+            while (GameManager.gameController.AddCreatureRandomPosition(1)) { }
+            Click("adsBtn");
+            Assert.True(Core.UI.noSpace.Active);
+            field.CopyTo(Planet.cells[1], 0);
             for (int i = 0; i < 3; i++)
             {
                 Click("adsBtn");

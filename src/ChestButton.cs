@@ -3,8 +3,8 @@
  * Awake and Start note when the epoch was chosen, hide the button and subscribe to game events.
  * Each player change feeds a readiness check, and when the chest is ready Go places it at a random
  * height on the left. Update slides it right until it passes maxx, and a click hides it and opens
- * the chest window. A click, a finished crossing or an epoch change during a crossing each store the next
- * allowed time in PlayerPrefs.
+ * the chest window. A click, a finished crossing or an epoch change during a crossing each store
+ * the next allowed time in PlayerPrefs.
  */
 using System;
 using System.Text;

@@ -17,7 +17,6 @@ namespace Clicker.Tests
         {
             var loader = Core.UI.loader;
             var progress = (RectTransform)Get(loader, "progress");
-            typeof(UILoader).GetField("complete", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(loader, false);
             Core.UI.SetState(UIState.Loading);
             Wait(0.5f);
             Assert.InRange(progress.anchorMax.x, 0.001f, 0.5f);

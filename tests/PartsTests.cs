@@ -83,11 +83,11 @@ namespace Clicker.Tests
             Text[] Labels() { return root.GetComponentsInChildren<Text>(true).Where(t => t.name == "textTemplate").ToArray(); }
             Assert.Equal(20, Labels().Length);
             for (int i = 0; i < 20; i++)
-                ClickBpnusUI.Show("+1", false, Vector3.zero);
-            ClickBpnusUI.Show("+2", true, Vector3.zero);
+                ClickBonusUI.Show("+1", false, Vector3.zero);
+            ClickBonusUI.Show("+2", true, Vector3.zero);
             Assert.All(Labels(), t => Assert.Equal("+1", t.text));
             Wait(2.1f);
-            ClickBpnusUI.Show("+3", true, Vector3.zero);
+            ClickBonusUI.Show("+3", true, Vector3.zero);
             Assert.Single(Labels(), t => t.text == "+3");
         }
 

@@ -12,9 +12,9 @@ using UnityEngine.UI;
 
 namespace Clicker
 {
-    public class ClickBpnusUI : MonoBehaviour
+    public class ClickBonusUI : MonoBehaviour
     {
-        private static ClickBpnusUI Instance;
+        private static ClickBonusUI Instance;
 
         [SerializeField] private Text textTemplate;
 

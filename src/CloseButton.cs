@@ -16,15 +16,15 @@ namespace Clicker
 
         #region Objects
 
-        UIBase parentPanle;
+        UIBase parentPanel;
 
         void Awake()
         {
-            parentPanle = GetComponentInParent<UIBase>();
+            parentPanel = GetComponentInParent<UIBase>();
             var btn = GetComponent<Button>();
             btn.onClick.AddListener(() =>
             {
-                parentPanle.Hide();
+                parentPanel.Hide();
             });
         }
 

@@ -37,12 +37,12 @@ namespace Clicker
             // purchases made since the last refresh.
             softBtn.onClick.AddListener(() =>
             {
-                Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureSoftPriceWithMultiplayer(creatureData.id);
+                Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureSoftPriceWithMultiplier(creatureData.id);
                 tryToBuy(price);
             });
             hardBtn.onClick.AddListener(() =>
             {
-                Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureHardPriceWithMultiplayer(creatureData.id);
+                Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureHardPriceWithMultiplier(creatureData.id);
                 tryToBuy(price);
             });
             adsBtn.onClick.AddListener(() =>
@@ -89,8 +89,8 @@ namespace Clicker
                 Core.Player.PlanetsSave.CurrentPlanet.GetCreaturePurchasesHard(creatureData.id);
             purchasesNumberField.text = string.Format(Core.Localizator.Get("monster_purchases_number"), purchases);
             softSpeedField.text = string.Format(Core.Localizator.Get("monster_soft_speed"), NUtils.FormatMoney(creatureData.GetSoftPerSecond()));
-            Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureSoftPriceWithMultiplayer(creatureData.id);
-            Price priceHard = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureHardPriceWithMultiplayer(creatureData.id);
+            Price price = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureSoftPriceWithMultiplier(creatureData.id);
+            Price priceHard = Core.Player.PlanetsSave.CurrentPlanet.GetCreatureHardPriceWithMultiplier(creatureData.id);
             softPriceField.text = NUtils.FormatMoney(price.priceValue);
             hardPriceField.text = NUtils.FormatMoney(priceHard.priceValue);
             buttonDisabler.SetPrice(price);

@@ -125,11 +125,11 @@ namespace Clicker
             // Skips updates fired before player data is loaded.
             if (!Core.Player.Initialized) return;
 
-            UpdateEpochAvailbale();
+            UpdateEpochAvailable();
             updateEpochArrow();
         }
 
-        public void UpdateEpochAvailbale()
+        public void UpdateEpochAvailable()
         {
             if(Core.Player.PlanetsSave.CurrentPlanet == null)
             {

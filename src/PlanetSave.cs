@@ -67,22 +67,22 @@ namespace Clicker
             purchases[creatureId] = (soft ? GetCreaturePurchasesSoft(creatureId) : GetCreaturePurchasesHard(creatureId)) + 1;
         }
 
-        public Price GetCreatureSoftPriceWithMultiplayer(int creatureId)
+        public Price GetCreatureSoftPriceWithMultiplier(int creatureId)
         {
             var data = Core.GameData.Creatures.Get(creatureId);
-            return priceWithMultiplayer(data.softPrice, data.priceGrowth, GetCreaturePurchasesSoft(creatureId), MoneyType.Soft);
+            return priceWithMultiplier(data.softPrice, data.priceGrowth, GetCreaturePurchasesSoft(creatureId), MoneyType.Soft);
         }
 
-        public Price GetCreatureHardPriceWithMultiplayer(int creatureId)
+        public Price GetCreatureHardPriceWithMultiplier(int creatureId)
         {
             var data = Core.GameData.Creatures.Get(creatureId);
-            return priceWithMultiplayer(data.hardPrice, data.priceGrowth, GetCreaturePurchasesHard(creatureId), MoneyType.Hard);
+            return priceWithMultiplier(data.hardPrice, data.priceGrowth, GetCreaturePurchasesHard(creatureId), MoneyType.Hard);
         }
 
         /// <summary>
         /// Each purchase raises the price by priceGrowth percent; the discount booster halves it.
         /// </summary>
-        private Price priceWithMultiplayer(BigInt basePrice, int growth, int purchases, MoneyType type)
+        private Price priceWithMultiplier(BigInt basePrice, int growth, int purchases, MoneyType type)
         {
             BigInt value = basePrice;
             for (int i = 0; i < purchases; i++)

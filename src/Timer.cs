@@ -15,7 +15,7 @@ namespace Clicker {
 
 		private float timeFromLastTimerUpdate;
 
-		private bool initiazlied;
+		private bool initialized;
 		private DateTime targetTime;
 
 		private Action endCallback;
@@ -23,7 +23,7 @@ namespace Clicker {
 		public void Init(DateTime targetTime, Action endCallback) {
 			this.targetTime = targetTime;
 			this.endCallback = endCallback;
-			initiazlied = true;
+			initialized = true;
 			updateTimer();
 		}
 
@@ -32,7 +32,7 @@ namespace Clicker {
 		}
 
 		void Update() {
-			if (!initiazlied)
+			if (!initialized)
 				return;
 			timeFromLastTimerUpdate += Time.deltaTime;
 			if (timeFromLastTimerUpdate >= 1f) {
@@ -42,7 +42,7 @@ namespace Clicker {
 		}
 
 		void updateTimer() {
-			if (!initiazlied)
+			if (!initialized)
 				return;
 			var timeDiff = targetTime - Core.Time.serverTime;
 			// Example: 3725 seconds left gives h 1, m 62.08 % 60 = 2 and s 3725 % 60 = 5.

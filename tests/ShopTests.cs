@@ -192,7 +192,7 @@ namespace Clicker.Tests
             Assert.Equal(14, Core.Player.hard);
             Assert.Equal(107, (int)Core.Player.soft);
             Assert.Equal(4, Planet.cells[1].Count(c => c != 0));
-            Assert.Equal(25, (int)Planet.GetCreatureSoftPriceWithMultiplayer(1).priceValue);
+            Assert.Equal(25, (int)Planet.GetCreatureSoftPriceWithMultiplier(1).priceValue);
         }
 
         [Fact]
@@ -200,8 +200,8 @@ namespace Clicker.Tests
         {
             Planet.AddCreaturePurchase(2, true);
             Planet.AddCreaturePurchase(2, true);
-            Assert.Equal(242, (int)Planet.GetCreatureSoftPriceWithMultiplayer(2).priceValue);
-            Assert.Equal(10, (int)Planet.GetCreatureHardPriceWithMultiplayer(2).priceValue);
+            Assert.Equal(242, (int)Planet.GetCreatureSoftPriceWithMultiplier(2).priceValue);
+            Assert.Equal(10, (int)Planet.GetCreatureHardPriceWithMultiplier(2).priceValue);
             Core.Boosters.AddBoosterTime(BoosterType.Income, 10);
             Core.Boosters.AddBoosterTime(BoosterType.Income, 10);
             Assert.Equal(20, Core.Player.Timers.GetTimerById(Core.Player.Timers.incomeBoosterTimerId).SecondsLeft);

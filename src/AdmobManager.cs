@@ -79,7 +79,7 @@ public class AdmobManager : MonoBehaviour, IAdsManager
         }
     }
 
-    private string SimpleBannerId
+    private string InterstitialId
     {
         get
         {
@@ -236,7 +236,7 @@ public class AdmobManager : MonoBehaviour, IAdsManager
 
 		// Initialize an InterstitialAd.
 
-		interstitial = new InterstitialAd(SimpleBannerId);
+		interstitial = new InterstitialAd(InterstitialId);
 
 
 

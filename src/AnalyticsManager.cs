@@ -30,7 +30,7 @@ public class AnalyticsManager : MonoBehaviour
 		dictionary.Add ("category", category.ToString ());
 		dictionary.Add ("screen", screen.ToString ());
 		dictionary.Add ("item_id", itemId);
-		dictionary.Add ("value", (int)value);
+		dictionary.Add ("value", value);
         SendEvent(name, dictionary);
     }
 
@@ -54,7 +54,7 @@ public class AnalyticsManager : MonoBehaviour
     public void SendPlanetUnlockEvent(int planetId)
     {
         var name = "planet_unlock";
-        var dictionary = new Dictionary<string, object> { { "planet_id", (int)planetId } };
+        var dictionary = new Dictionary<string, object> { { "planet_id", planetId } };
         SendEvent(name, dictionary);
     }
 
@@ -63,7 +63,7 @@ public class AnalyticsManager : MonoBehaviour
         // Event names are sent exactly as written; changing one, including this spelling, reports
         // under a different event.
         var name = "moster_unlock";
-		var dictionary = new Dictionary<string, object> { { "monster_id", (int)monsterId }, { "planet_id", planetId }, { "monster_rank", monsterRank } };
+		var dictionary = new Dictionary<string, object> { { "monster_id", monsterId }, { "planet_id", planetId }, { "monster_rank", monsterRank } };
         SendEvent(name, dictionary);
     }
 
@@ -71,7 +71,7 @@ public class AnalyticsManager : MonoBehaviour
     {
         // The epoch id is reported under the level_id key.
         var name = "level_unlock";
-        var dictionary = new Dictionary<string, object> { { "level_id", epochId }, { "planet_id", (int)planetId } };
+        var dictionary = new Dictionary<string, object> { { "level_id", epochId }, { "planet_id", planetId } };
         SendEvent(name, dictionary);
     }
 
@@ -137,15 +137,14 @@ public class AnalyticsManager : MonoBehaviour
             case MoneyType.Hard:
                 {
                     var name = "monster_purchase";
-					// monsterId and planetId are already strings, so these casts change nothing.
-					var dictionary = new Dictionary<string, object> { { "currency_name", moneyType.ToString () }, { "value", (int)value }, { "monster_id", (string)monsterId }, { "planet_id", (string)planetId }, { "monster_rank", (int)monsterRank }};
+					var dictionary = new Dictionary<string, object> { { "currency_name", moneyType.ToString () }, { "value", (int)value }, { "monster_id", monsterId }, { "planet_id", planetId }, { "monster_rank", monsterRank }};
                     SendEvent(name, dictionary);
                     break;
                 }
             case MoneyType.Soft:
                 {
                     var name = "monster_purchase";
-					var dictionary = new Dictionary<string, object> { { "currency_name", moneyType.ToString() }, { "value", double.Parse(value.ToString()) }, { "monster_id", (string)monsterId }, { "planet_id", (string)planetId }, { "monster_rank", (int)monsterRank } };
+					var dictionary = new Dictionary<string, object> { { "currency_name", moneyType.ToString() }, { "value", double.Parse(value.ToString()) }, { "monster_id", monsterId }, { "planet_id", planetId }, { "monster_rank", monsterRank } };
                     SendEvent(name, dictionary);
                     break;
                 }

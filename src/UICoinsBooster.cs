@@ -40,9 +40,6 @@ namespace Clicker {
             // means that booster isn't running.
             PlayerTimer x2Timer = Core.Player.Timers.GetTimerById(Core.Player.Timers.incomeBoosterTimerId);
             bool hasX2Income = x2Timer != null && !x2Timer.IsFinished;
-
-            PlayerTimer x4Timer = Core.Player.Timers.GetTimerById(Core.Player.Timers.incomeX4BoosterTimerId);
-            bool hasX4Income = x4Timer != null && !x4Timer.IsFinished;
             // The tier is read again here rather than reusing Show's result. So if x2 ended while
             // the ad played, the reward is x2 again, not x4.
             if (hasX2Income) {

@@ -58,8 +58,7 @@ namespace Clicker {
             List<int> availableForPurchase = Core.Player.PlanetsSave.CurrentPlanet.GetAvailableForPurchaseCreatures();
 
             foreach (var item in items) {
-                CreaturesBankItem creaturesBankItem = item;
-                int creatureId = creaturesBankItem.creatureData.id;
+                int creatureId = item.creatureData.id;
                 
                 bool enough = availableForPurchase.Contains(creatureId);
                 item.gameObject.SetActive(enough);

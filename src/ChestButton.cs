@@ -10,7 +10,6 @@ using System;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
-using Core;
 
 namespace Clicker
 {

@@ -5,7 +5,6 @@
  * valueInt and are shown in whole minutes with a localized unit. The label stays as it was if game
  * data, chest data or the game controller is missing, or if the type matches no case.
  */
-using Core;
 using Swensen;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Core;
 
 namespace Clicker {
 	public class PopupSound : MonoBehaviour {

@@ -7,7 +7,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Core;
 
 namespace Clicker {
 	public class Timer : MonoBehaviour {

@@ -7,7 +7,6 @@
  */
 using UnityEngine;
 using UnityEngine.UI;
-using Core;
 
 namespace Clicker {
 	public class TutorialPanel : MonoBehaviour {

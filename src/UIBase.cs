@@ -3,8 +3,8 @@
  * Awake stretches the RectTransform to its anchors, marks the panel active and then hides it, so a
  * panel starts hidden and raises onHide once. Show and Hide run the same setup themselves if
  * called before Awake, which then skips it. Show turns the object on, plays the Simple or Popup
- * clip and raises onShow; Hide turns it off and raises onHide. Subclasses override the virtual hooks, and BackAction
- * returns false unless overridden.
+ * clip and raises onShow; Hide turns it off and raises onHide. Subclasses override the virtual
+ * hooks, and BackAction returns false unless overridden.
  */
 using UnityEngine;
 using UnityEngine.UI;
